@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class ExitButtonScript : MonoBehaviour
+{
+    // Called when the button is clicked
+    public void OnButtonClick() {
+        // Load the main menu scene
+        SceneManager.LoadScene("Main Menu");
+        AudioManagerScript.Instance.PlayMainMenuMusic();
+    }
+}

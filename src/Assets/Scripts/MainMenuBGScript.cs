@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class MainMenuBGScript : MonoBehaviour
+{
+    public float scrollSpeed = 0.15f;
+
+    private Material material;
+    private Vector2 offset;
+
+    void Start()
+    {
+        material = GetComponent<SpriteRenderer>().material;
+        offset = new Vector2(scrollSpeed, 0);
+    }
+
+
+    void Update()
+    {
+        material.mainTextureOffset = material.mainTextureOffset + offset * Time.deltaTime;
+    }
+}

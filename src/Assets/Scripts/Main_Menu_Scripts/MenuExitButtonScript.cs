@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class MenuExitButtonScript : MonoBehaviour
+{
+    public void OnButtonClick()
+    {
+        Application.Quit();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PauseButtonScript : MonoBehaviour
+{
+    public void OnButtonClick()
+    {
+        Time.timeScale = 0f;
+    }
+}

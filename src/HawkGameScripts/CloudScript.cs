@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class CloudScript : MonoBehaviour
+{
+    public float speed = 1f;
+    public Sprite[] cloudSprites;
+    private SpriteRenderer spriteRenderer;
+    public float moveSpeed = 2f;
+
+
+    void Start()
+    {
+        spriteRenderer = GetComponent<SpriteRenderer>();
+
+        if (spriteRenderer == null)
+        {
+            Debug.LogError("No SpriteRenderer found on the Cloud GameObject!");
+            return;
+        }
+
+        if (cloudSprites != null && cloudSprites.Length > 0)
+        {
+
+            int randomIndex = UnityEngine.Random.Range(0, cloudSprites.Length);
+            spriteRenderer.sprite = cloudSprites[randomIndex];
+        }
+        else
+        {
+            Debug.LogWarning("No cloud sprites assigned in the Unity Inspector.");
+        }
+
+
+    }
+
+    void Update()
+    {
+        moveLeft();
+    }
+
+
+    void moveLeft()
+    {
+        transform.position += Vector3.left * moveSpeed * Time.deltaTime;
+    }
+}
