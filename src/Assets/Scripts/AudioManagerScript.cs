@@ -73,6 +73,8 @@ public class AudioManagerScript : MonoBehaviour
         mainVolume = volume;
         soundSource.volume = soundVolume * mainVolume;
         musicSource.volume = musicVolume * mainVolume;
+        PlayerPrefs.SetFloat("MainVolume", mainVolume);
+        PlayerPrefs.Save();
     }
 
     public void ToggleMusicMute()

@@ -1,36 +1,11 @@
 using UnityEngine;
 using System.Collections;
 
-public class MCMovement : MonoBehaviour
+public partial class MCMovement : MonoBehaviour
 {
     public Sprite[] sprites; // Assign 10 sprites in the Inspector
     private int currentIndex = 0;
-    private SpriteRenderer spriteRenderer;
     private Coroutine animationCoroutine;
-
-    void Start()
-    {
-        spriteRenderer = GetComponent<SpriteRenderer>();
-        if (sprites.Length < 10)
-        {
-            Debug.LogError("Assign 10 sprites in the Inspector!");
-        }
-    }
-
-    void Update()
-    {
-    }
-
-    public void StartAnimation(int fps) {
-        // Stop the coroutine if it's already running
-        if (animationCoroutine != null)
-        {
-            StopCoroutine(animationCoroutine);
-        }
-
-        // Start the new animation coroutine
-        animationCoroutine = StartCoroutine(AnimateMovement(fps));
-    }
 
     IEnumerator AnimateMovement(int fps) {
         int totalFrames = fps; // Cycle through all frames

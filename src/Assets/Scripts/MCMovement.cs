@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class MCMovement : MonoBehaviour
+public partial class MCMovement : MonoBehaviour
 {
     public List<Sprite> spriteAnimationJump;
     public List<Sprite> spriteAnimationFlight;
