@@ -65,7 +65,7 @@ static void Show()
             Text t => "text=\"" + t.text + "\"",
             Image i => "image=" + i.sprite?.name,
             Slider s => "slider=" + s.value.ToString("F2"),
-            AudioSource a => $"audio({a.clip?.name} volume={a.volume:F2} mute={a.mute} pitch={a.pitch:F2})",
+            AudioSource a => $"audio={a.clip?.name ?? "none"} volume={a.volume:F2} mute={a.mute} pitch={a.pitch:F2}",
             _ => null,
         }).Where(p => p != null);
         Console.WriteLine(string.Join(" ", parts.Prepend(obj.name + " " + obj.transform.position)));

@@ -12,6 +12,7 @@ static class Scenes
     public static void Register()
     {
         Engine.scenes.Add(("Main Menu", MainMenu));
+        Engine.scenes.Add(("Hawk Sample", HawkSample));
     }
 
     static void MainMenu()
@@ -37,6 +38,31 @@ static class Scenes
         Control("MainVolume", main.volumeSlider, main.SetMainVolumeFromSlider);
     }
 
+    static void HawkSample()
+    {
+        Common();
+        var hawk = Make("Hawk", 0, -3, 5);
+        Show(hawk, "hawk1");
+        hawk.AddComponent<EnemyMovement>().animateSprites = Sprites("hawk", 3);
+        var coin = Engine.Prefab("Coin");
+        Show(coin, null);
+        coin.AddComponent<CoinScript>().spriteAnimation = Sprites("coin", 4);
+        var cloud = Engine.Prefab("Cloud");
+        Show(cloud, null);
+        cloud.AddComponent<CloudScript>().cloudSprites = Sprites("cloud", 3).ToArray();
+        var segment = Engine.Prefab("TrailSegment");
+        Show(segment, "trail");
+        var trail = Make("Trail").AddComponent<TrailManager>();
+        trail.trailPrefab = segment;
+        trail.trailHead = hawk.transform;
+        var game = Show(Make("Background", 0, 0, 10), "sky", "sky").gameObject.AddComponent<HawkGameController>();
+        game.enemy = hawk;
+        game.Goal = Goal(hawk, 2, 1);
+        game.coinPrefab = coin;
+        game.cloudPrefab = cloud;
+        (game.scoreText, game.PauseMenu) = Hud();
+    }
+
     static void Common()
     {
         controls.Clear();
@@ -48,6 +74,32 @@ static class Scenes
         audio.mainMenuMusic = new AudioClip { name = "mainMenuMusic" };
         audio.gameplayMusic = new AudioClip { name = "gameplayMusic" };
         audio.coinSound = new AudioClip { name = "coinSound" };
+    }
+
+    static (Text, GameObject) Hud()
+    {
+        var score = Make("Score").AddComponent<Text>();
+        var pause = Make("Pause").AddComponent<PauseButtonScript>();
+        Control("Pause", pause, pause.OnButtonClick);
+        var menu = Make("PauseMenu");
+        var resume = menu.AddComponent<ResumeButtonScript>();
+        Control("Resume", resume, resume.OnButtonClick);
+        var restart = menu.AddComponent<RestartButtonScript>();
+        Control("Restart", restart, restart.OnButtonClick);
+        var exit = menu.AddComponent<ExitButtonScript>();
+        Control("Exit", exit, exit.OnButtonClick);
+        return (score, menu);
+    }
+
+    static GameObject Goal(GameObject enemy, float x, float y)
+    {
+        var goal = Make("Goal", x, y, 5);
+        Show(goal, "goal");
+        var script = goal.AddComponent<GoalScript>();
+        script.enemy = enemy;
+        script.met = new Material { name = "met" };
+        script.notMet = new Material { name = "notMet" };
+        return goal;
     }
 
     static SoundButton Sound(string name, string button, string slider)
