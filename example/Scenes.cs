@@ -13,6 +13,7 @@ static class Scenes
     {
         Engine.scenes.Add(("Main Menu", MainMenu));
         Engine.scenes.Add(("Hawk Sample", HawkSample));
+        Engine.scenes.Add(("SampleScene", SampleScene));
     }
 
     static void MainMenu()
@@ -60,6 +61,31 @@ static class Scenes
         game.Goal = Goal(hawk, 2, 1);
         game.coinPrefab = coin;
         game.cloudPrefab = cloud;
+        (game.scoreText, game.PauseMenu) = Hud();
+    }
+
+    static void SampleScene()
+    {
+        Common();
+        var character = Make("Character", -3, -2, 5);
+        Show(character, "jump1");
+        var mc = character.AddComponent<MCMovement>();
+        mc.spriteAnimationJump = Sprites("jump", 4);
+        mc.spriteAnimationFlight = Sprites("flight", 4);
+        mc.spriteAnimationDial = Sprites("dial", 4);
+        mc.spriteAnimationCongrats = Sprites("congrats", 4);
+        var enemy = Make("Enemy", -6, 2, 5);
+        Show(enemy, "hawk1");
+        var enemyScript = enemy.AddComponent<EnemyMovement>();
+        enemyScript.animateSprites = Sprites("hawk", 3);
+        enemyScript.mainCharacter = character.transform;
+        var background = Show(Make("Background", 0, 0, 10), "forest", "forest").gameObject;
+        background.AddComponent<ScrollingBackground>();
+        var game = background.AddComponent<GameControllerScript>();
+        game.treePrefab = TreePrefab();
+        game.mainCharacter = character;
+        game.enemy = enemy;
+        game.Goal = Goal(enemy, -2, 3);
         (game.scoreText, game.PauseMenu) = Hud();
     }
 
