@@ -25,7 +25,7 @@ while (!Application.isQuitting && (line = Console.ReadLine()) != null)
             for (int i = (int)Math.Round(float.Parse(words[1]) * 60); i > 0 && !Application.isQuitting; i--)
                 Engine.Frame();
             break;
-        case "key":
+        case "key" when words.ElementAtOrDefault(1) == "escape":
             Input.PressKey(KeyCode.Escape);
             Engine.Frame();
             break;

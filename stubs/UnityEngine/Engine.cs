@@ -138,7 +138,7 @@ namespace UnityEngine
 
     public class Camera : Component
     {
-        public float orthographicSize = 5f;
+        const float orthographicSize = 5f;
 
         public static Camera main => Engine.objects.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 
