@@ -22,7 +22,7 @@ namespace UnityEngine
             return prefab;
         }
 
-        public static void Load(string name) => Load(scenes.FindIndex(s => s.name == name));
+        public static void Load(string name) => Load(SceneManager.GetSceneByName(name).buildIndex);
 
         static void Load(int index)
         {
