@@ -21,9 +21,9 @@ static class Player
 
     public static string[] Shows(string output) => output.Split("Scene: ").Skip(1).ToArray();
 
-    public static string Line(string show, string name) => show.Split('\n').FirstOrDefault(l => l.StartsWith(name + " ("));
-
     public static string[] Lines(string show, string name) => show.Split('\n').Where(l => l.StartsWith(name + " (")).ToArray();
+
+    public static string Line(string show, string name) => Lines(show, name).FirstOrDefault();
 
     public static float[] Position(string line) =>
         Regex.Match(line, @"\((-?[\d.]+), (-?[\d.]+), (-?[\d.]+)\)").Groups.Values.Skip(1).Select(g => Number(g.Value)).ToArray();
