@@ -91,16 +91,20 @@ public class HawkTests
     [Fact]
     public void PauseMenuPausesResumesAndRestarts()
     {
-        var shows = Shows(Play("trigger 0.8\nwait 0.1\ntrigger 0\nwait 0.1\nkey escape\nshow\nclick Pause\nshow\nwait 1\nshow\n" +
-            "click Resume\nwait 1\nshow\nkey escape\nshow\nkey escape\nclick Restart\nwait 0.1\nshow\n", Hawk));
+        var shows = Shows(Play("trigger 0.8\nwait 0.1\ntrigger 0\nwait 0.1\nkey escape\nshow\nwait 1\nshow\n" +
+            "click Resume\nwait 1\nshow\nkey escape\nshow\nclick Pause\nwait 1\nshow\nkey escape\nclick Restart\nwait 1\nshow\n", Hawk));
         Assert.NotNull(Line(shows[0], "PauseMenu"));
         Assert.Equal("\"Score: 1\"", Value(Line(shows[0], "Score"), "text"));
-        Assert.Equal(OffsetX(shows[1]), OffsetX(shows[2]));
-        Assert.Equal(Line(shows[1], "Cloud(Clone)"), Line(shows[2], "Cloud(Clone)"));
-        Assert.True(OffsetX(shows[3]) > OffsetX(shows[2]));
-        Assert.Null(Line(shows[4], "PauseMenu"));
+        // Escape pauses game time as well as showing the menu.
+        Assert.Equal(OffsetX(shows[0]), OffsetX(shows[1]));
+        Assert.Equal(Line(shows[0], "Cloud(Clone)"), Line(shows[1], "Cloud(Clone)"));
+        Assert.True(OffsetX(shows[2]) > OffsetX(shows[1]));
+        Assert.Null(Line(shows[3], "PauseMenu"));
+        Assert.Equal(OffsetX(shows[3]), OffsetX(shows[4]));
+        // Restart from a paused game starts the new one running.
         Assert.StartsWith(Hawk, shows[5]);
         Assert.Null(Line(shows[5], "PauseMenu"));
         Assert.Equal("\"Score: 0\"", Value(Line(shows[5], "Score"), "text"));
+        Assert.True(OffsetX(shows[5]) > 0);
     }
 }

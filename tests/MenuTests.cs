@@ -25,12 +25,16 @@ public class MenuTests
     [Fact]
     public void SlidersSetVolumesAndMuteButtonsToggle()
     {
-        var shows = Shows(Play("slide MainVolume 0.5\nslide MusicVolume 0.4\nshow\nclick Main\nshow\nclick Main\nshow\n"));
+        var shows = Shows(Play("slide MainVolume 0.5\nslide MusicVolume 0.4\nshow\nclick Main\nshow\nclick Main\nshow\n" +
+            "click Music\nclick Main\nclick Main\nshow\n"));
         Assert.Equal("0.20", Value(Line(shows[0], "AudioManager"), "volume"));
+        Assert.Equal(["False", "False"], Values(Line(shows[0], "AudioManager"), "mute"));
         Assert.Equal("0.40", Value(Line(shows[0], "MusicVolume"), "slider"));
         Assert.Equal(["True", "True"], Values(Line(shows[1], "AudioManager"), "mute"));
         Assert.Equal(["soundOn", "soundOn", "soundOn"], new[] { "Music", "Sound", "Main" }.Select(b => Value(Line(shows[1], b), "image")));
         Assert.Equal(["False", "False"], Values(Line(shows[2], "AudioManager"), "mute"));
         Assert.Equal("soundOff", Value(Line(shows[2], "Main"), "image"));
+        // Main mute on and off leaves the music muted by its own button.
+        Assert.Equal(["True", "False"], Values(Line(shows[3], "AudioManager"), "mute"));
     }
 }

@@ -18,7 +18,8 @@ public class TreeRunTests
             "wait 4\nshow\nkey escape\nshow\nkey escape\nshow\nkey escape\nclick Restart\nwait 0.1\nshow\n", Run));
         Assert.Equal([-1.5f, 2f, 5f], Position(Line(shows[0], "Enemy")));
         Assert.Equal("met", Value(Line(shows[0], "Goal"), "material"));
-        Assert.Contains(shows[1..15], s => Value(Line(s, "Character"), "sprite").StartsWith("congrats"));
+        // The idle loop leaves the sprite to the congrats animation while it plays.
+        Assert.All(shows[2..15], s => Assert.StartsWith("congrats", Value(Line(s, "Character"), "sprite")));
         Assert.Equal("(0.10, 0.00)", Value(Line(shows[15], "Background"), "offset"));
         Assert.Equal(8.89f, Trees(shows[15]).Single(), 0.01);
         Assert.Equal([-6f, 2f, 5f], Position(Line(shows[15], "Enemy")));

@@ -102,6 +102,7 @@ public class HawkGameController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape)) {
             isPaused = !isPaused;
             PauseMenu.SetActive(isPaused);
+            Time.timeScale = isPaused ? 0f : 1f;
         }
 
         if (backgroundMaterial != null)

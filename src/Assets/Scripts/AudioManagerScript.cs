@@ -9,8 +9,8 @@ public class AudioManagerScript : MonoBehaviour
 
     private float musicVolume = 1, soundVolume = 1, mainVolume = 1;
     private bool isMusicMuted;
-    private bool isSoundMuted = true;
-    private bool isMainMuted = true;
+    private bool isSoundMuted;
+    private bool isMainMuted;
 
     void Awake() {
         if (Instance == null) {
@@ -22,7 +22,9 @@ public class AudioManagerScript : MonoBehaviour
         }
 
 
-        SetDefaultSettings();
+        if (!PlayerPrefs.HasKey("MusicMuted")) {
+            SetDefaultSettings();
+        }
 
         if (Equals(SceneManager.GetActiveScene(), SceneManager.GetSceneByName("Main Menu"))) {
             PlayMainMenuMusic();
@@ -93,8 +95,8 @@ public class AudioManagerScript : MonoBehaviour
 
     public void ToggleMainMute() {
         isMainMuted = !isMainMuted;
-        musicSource.mute = isMainMuted;
-        soundSource.mute = isMainMuted;
+        musicSource.mute = isMusicMuted || isMainMuted;
+        soundSource.mute = isSoundMuted || isMainMuted;
 
         PlayerPrefs.SetInt("MainMuted", isMainMuted ? 1 : 0);
         PlayerPrefs.Save();
@@ -126,9 +128,9 @@ public class AudioManagerScript : MonoBehaviour
 
     void SetDefaultSettings() {
 
-        PlayerPrefs.SetInt("MusicMuted", isMusicMuted ? 0 : 1);
-        PlayerPrefs.SetInt("SoundMuted", isSoundMuted ? 0 : 1);
-        PlayerPrefs.SetInt("MainMuted", isMainMuted ? 0 : 1);
+        PlayerPrefs.SetInt("MusicMuted", isMusicMuted ? 1 : 0);
+        PlayerPrefs.SetInt("SoundMuted", isSoundMuted ? 1 : 0);
+        PlayerPrefs.SetInt("MainMuted", isMainMuted ? 1 : 0);
 
         PlayerPrefs.SetFloat("MusicVolume", musicVolume);
         PlayerPrefs.SetFloat("SoundVolume", soundVolume);

@@ -67,6 +67,7 @@ public class GameControllerScript : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.Escape)) {
             isPaused = !isPaused;
             PauseMenu.SetActive(isPaused);
+            Time.timeScale = isPaused ? 0f : 1f;
         }
 
         if (waitingForAnimate || waitingForReset)

@@ -50,12 +50,16 @@ public partial class MCMovement : MonoBehaviour
 
         if (!animationPlaying)
         {
+            if ((code == 0 || code == 1) && animationCoroutine != null)
+            {
+                StopCoroutine(animationCoroutine);
+            }
             if (code == 0)
             {
-                StartCoroutine(LoopSpriteAnimation(spriteAnimationJump, 0.1f));
+                animationCoroutine = StartCoroutine(LoopSpriteAnimation(spriteAnimationJump, 0.1f));
             } else if(code == 1)
             {
-                StartCoroutine(LoopSpriteAnimation(spriteAnimationDial, 0.15f));
+                animationCoroutine = StartCoroutine(LoopSpriteAnimation(spriteAnimationDial, 0.15f));
             }
             else
             {
@@ -82,7 +86,10 @@ public partial class MCMovement : MonoBehaviour
         while (true) { 
             foreach (var sprite in animationSprites)
             {
-                spriteRenderer.sprite = sprite;
+                if (!animationPlaying)
+                {
+                    spriteRenderer.sprite = sprite;
+                }
                 yield return new WaitForSeconds(frameDuration);
             }
         }

@@ -5,6 +5,7 @@ public class RestartButtonScript : MonoBehaviour
 {
     public void OnButtonClick()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 }

@@ -11,6 +11,7 @@ public class MainMenuTreeSpawnerScript : MonoBehaviour
 
     private List<GameObject> spawnedTrees = new List<GameObject>();
     private float timer = 0f;
+    private float moveTimer = 0f;
 
     void Start()
     {
@@ -41,10 +42,15 @@ public class MainMenuTreeSpawnerScript : MonoBehaviour
             }
         }
 
-        // move all trees
-        foreach (GameObject tree in spawnedTrees)
+        // move all trees, one smooth move a second each
+        moveTimer += Time.deltaTime;
+        if (moveTimer >= 1f)
         {
-            tree.GetComponent<TreeScript>().MoveTree(0.15f);
+            moveTimer = 0f;
+            foreach (GameObject tree in spawnedTrees)
+            {
+                tree.GetComponent<TreeScript>().MoveTree(0.15f);
+            }
         }
     }
 
